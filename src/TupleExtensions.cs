@@ -30,10 +30,11 @@ public static class TupleExtensions
             else if (conversionType == typeof(TimeSpan) || conversionType == typeof(TimeSpan?))
             {
                 var timeSpanValue = new DateTime();
-                // Text is parsed as a DateTime, and its Ticks become the TimeSpan.
+                // Text is parsed as a DateTime, which fills in today's date for a time-only text, so
+                // only its time of day becomes the TimeSpan.
                 if (DateTime.TryParse(value.ToString(), out timeSpanValue))
                 {
-                    retorno = new TimeSpan(timeSpanValue.Ticks);
+                    retorno = timeSpanValue.TimeOfDay;
                 }
             }
             else
