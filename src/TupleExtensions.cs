@@ -29,12 +29,11 @@ public static class TupleExtensions
             }
             else if (conversionType == typeof(TimeSpan) || conversionType == typeof(TimeSpan?))
             {
-                var timeSpanValue = new DateTime();
-                // Text is parsed as a DateTime, which fills in today's date for a time-only text, so
-                // only its time of day becomes the TimeSpan.
-                if (DateTime.TryParse(value.ToString(), out timeSpanValue))
+                var timeSpanValue = new TimeSpan();
+                // Text is parsed as a duration, so a span of a day or more keeps its days.
+                if (TimeSpan.TryParse(value.ToString(), out timeSpanValue))
                 {
-                    retorno = timeSpanValue.TimeOfDay;
+                    retorno = timeSpanValue;
                 }
             }
             else

@@ -9,6 +9,7 @@ public class TupleExtensionsTests
     {
         ("Port", "42"), ("port", "7"), ("Day", "Friday"), ("DayNumber", 5), ("Number", 42),
         ("Bad", "abc"), ("Null", DBNull.Value), ("Wait", "01:30:00"), ("Span", TimeSpan.FromMinutes(90)),
+        ("Long", "1.02:00:00"),
     };
 
     [Fact]
@@ -57,6 +58,7 @@ public class TupleExtensionsTests
         Assert.Equal(expected, Pares.GetValue<TimeSpan>("Span"));
         Assert.Equal(expected, Pares.GetValue<TimeSpan?>("Wait"));
         Assert.Equal(TimeSpan.Zero, Pares.GetValue<TimeSpan>("Bad"));
+        Assert.Equal(TimeSpan.FromHours(26), Pares.GetValue<TimeSpan>("Long"));
     }
 
     [Fact]
