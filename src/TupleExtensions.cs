@@ -29,9 +29,8 @@ public static class TupleExtensions
             }
             else if (conversionType == typeof(TimeSpan) || conversionType == typeof(TimeSpan?))
             {
-                var timeSpanValue = new TimeSpan();
                 // Text is parsed as a duration, so a span of a day or more keeps its days.
-                if (TimeSpan.TryParse(value.ToString(), out timeSpanValue))
+                if (TimeSpan.TryParse(value.ToString(), out var timeSpanValue))
                 {
                     retorno = timeSpanValue;
                 }
